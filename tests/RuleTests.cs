@@ -34,7 +34,7 @@ public class RuleTests : SceneTest {
 		Assert.Equal(1f, Shown("PropLevel0").GetComponent<UISlider>().sliderValue);
 		Assert.Equal(0, Game.GetPlayerTotalCoin());
 		Game.SetPlayerTotalCoin(1000);
-		Play("Shop_Group PropBuyAction0");
+		Assert.DoesNotContain("cannot deliver", Scene.Run("Shop_Group PropBuyAction0"));
 		Assert.Equal(3, Saved("PropPetrolTank0"));
 		Assert.Equal(1000, Game.GetPlayerTotalCoin());
 		Game.SetPlayerTotalCoin(199);
