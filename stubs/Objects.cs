@@ -25,9 +25,8 @@ namespace UnityEngine {
 			if (obj is GameObject) {
 				GameObject go = (GameObject)obj;
 				Engine.Disable(go);
-				go.transform.parent = null;
-				Engine.Roots.Remove(go);
 				go.MarkDestroyed();
+				go.transform.parent = null;
 			} else if (obj is Component) {
 				Component c = (Component)obj;
 				if (c is Behaviour) Engine.Disable((Behaviour)c);
@@ -128,8 +127,8 @@ namespace UnityEngine {
 			bool received = false;
 			foreach (Component c in m_Components.ToArray()) {
 				MethodInfo method = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (method == null || method.GetParameters().Length != args.Length) continue;
-				ParameterInfo[] parameters = method.GetParameters();
+				ParameterInfo[] parameters = method == null ? null : method.GetParameters();
+				if (method == null || parameters.Length != args.Length) continue;
 				object[] values = new object[args.Length];
 				for (int i = 0; i < args.Length; i++) {
 					Type type = parameters[i].ParameterType;
