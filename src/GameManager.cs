@@ -127,9 +127,7 @@ public class GameManager : MonoBehaviour {
 		GlobalVariables.HasCreateFirstBarrier = false;
 		//摄像机复位
 		Camera.mainCamera.transform.position = new Vector3(0f,3.035f,0f);
-		Quaternion temp = new Quaternion();
-		temp.eulerAngles = Vector3.zero;
-		Camera.mainCamera.transform.rotation = temp;
+		Camera.mainCamera.transform.rotation = Quaternion.identity;
 	}
 	
 	/// <summary>
@@ -217,7 +215,7 @@ public class GameManager : MonoBehaviour {
 		SetPlayerTotalCoin(GetPlayerTotalCoin() + total);
 		
 		GameAudioManager.EngineSource.Pause();
-		GameObject temp = GameGUIManager.SetGUIEnable(4);
+		GameGUIManager.SetGUIEnable(4);
 	}
 	
 	/// <summary>
@@ -319,7 +317,7 @@ public class GameManager : MonoBehaviour {
 		}
 		else if (GameShopBackType == ShopBackType.ResultToShop)
 		{
-			GameObject temp = GameGUIManager.SetGUIEnable(4);
+			GameGUIManager.SetGUIEnable(4);
 		}
 	}
 	
@@ -367,12 +365,12 @@ public class GameManager : MonoBehaviour {
 		PropInit nitrogenItem = GetProp(PropType.推进器);
 		if(nitrogenItem != null){
 			cm.MaxNitrogenValue = nitrogenItem.Time;
-			GameObject tempNitrohgen = Instantiate(Resources.Load(nitrogenItem.PrefabName)) as GameObject;
-			cm.NitrogenManager = tempNitrohgen.GetComponent<Nitrogen>();
-			tempNitrohgen.transform.parent = cm.Tuijin_Parent;
-			tempNitrohgen.transform.localPosition = Vector3.zero;
-			tempNitrohgen.transform.localRotation = Quaternion.Euler(new Vector3(270f,0,0));
-			tempNitrohgen.transform.localScale = Vector3.one;
+			GameObject tempNitrogen = Instantiate(Resources.Load(nitrogenItem.PrefabName)) as GameObject;
+			cm.NitrogenManager = tempNitrogen.GetComponent<Nitrogen>();
+			tempNitrogen.transform.parent = cm.Tuijin_Parent;
+			tempNitrogen.transform.localPosition = Vector3.zero;
+			tempNitrogen.transform.localRotation = Quaternion.Euler(new Vector3(270f,0,0));
+			tempNitrogen.transform.localScale = Vector3.one;
 		}
 		
 		return go;
@@ -394,8 +392,7 @@ public class GameManager : MonoBehaviour {
 		else
 		{
 			//读取XML设置玩家默认金额
-			TextAsset textAsset = new TextAsset();
-			textAsset = (TextAsset)Resources.Load("XML/DefaultPlayerConfig",typeof(TextAsset));
+			TextAsset textAsset = (TextAsset)Resources.Load("XML/DefaultPlayerConfig",typeof(TextAsset));
 			try
 			{
 				XmlDocument xDoc = new XmlDocument();
@@ -404,7 +401,7 @@ public class GameManager : MonoBehaviour {
 				
 				foreach (XmlElement xele in xDoc.DocumentElement)
 				{
-					int defaultCoin = int.Parse(xele.Attributes["defaultCoin"].Value.ToString());
+					int defaultCoin = int.Parse(xele.Attributes["defaultCoin"].Value);
 					//添加静态全局参数，表示玩家拥有的总金额
 					GlobalVariables.PlayerCoin = defaultCoin;
 					PlayerPrefsX.SetIntArray(PlayerCoinKey,new int[]{defaultCoin});
@@ -449,8 +446,7 @@ public class GameManager : MonoBehaviour {
 	public List<Prop> GetPropsConfig(string xml)
 	{
 		List<Prop> propsItems = new List<Prop>();
-		TextAsset textAsset = new TextAsset();
-		textAsset = (TextAsset)Resources.Load("XML/"+xml,typeof(TextAsset));
+		TextAsset textAsset = (TextAsset)Resources.Load("XML/"+xml,typeof(TextAsset));
 		
 		XmlDocument xDoc = new XmlDocument();
 		xDoc.XmlResolver = null;
@@ -463,21 +459,21 @@ public class GameManager : MonoBehaviour {
 			item.Level = int.Parse(xele.Attributes["level"].Value);
 			// Each attribute is a pipe-separated list that needs at least `level` numbers. Extra
 			// entries are ignored, and fewer entries throw.
-			string[] timeTemp = xele.Attributes["time"].Value.ToString().Split('|');
+			string[] timeTemp = xele.Attributes["time"].Value.Split('|');
 			item.Time = new int[item.Level];
 			for (int i = 0; i < item.Level; i++)
 			{
 				item.Time[i] = int.Parse(timeTemp[i]);
 			}
 			
-			string[] defaultValueTemp = xele.Attributes["default"].Value.ToString().Split('|');
+			string[] defaultValueTemp = xele.Attributes["default"].Value.Split('|');
 			item.DefaultValue = new int[item.Level];
 			for (int i = 0; i < item.Level; i++)
 			{
 				item.DefaultValue[i] = int.Parse(defaultValueTemp[i]);
 			}
 			
-			string[] priceTemp = xele.Attributes["price"].Value.ToString().Split('|');
+			string[] priceTemp = xele.Attributes["price"].Value.Split('|');
 			item.Price = new int[item.Level];
 			for (int i = 0; i < item.Level; i++)
 			{
@@ -496,8 +492,7 @@ public class GameManager : MonoBehaviour {
 	public List<int> GetCarPrice(string xml)
 	{
 		List<int> carPrices = new List<int>();
-		TextAsset textAsset = new TextAsset();
-		textAsset = (TextAsset)Resources.Load("XML/"+xml,typeof(TextAsset));
+		TextAsset textAsset = (TextAsset)Resources.Load("XML/"+xml,typeof(TextAsset));
 		
 		XmlDocument xDoc = new XmlDocument();
 		xDoc.XmlResolver = null;
@@ -505,7 +500,7 @@ public class GameManager : MonoBehaviour {
 		
 		foreach (XmlElement xele in xDoc.DocumentElement)
 		{
-			string[] priceTemp = xele.Attributes["price"].Value.ToString().Split('|');
+			string[] priceTemp = xele.Attributes["price"].Value.Split('|');
 			// Every element must supply at least 4 prices, and all of them go into one flat list.
 			for (int i = 0; i < 4; i++)
 			{
