@@ -92,8 +92,8 @@ public class GameManager : MonoBehaviour {
 		Physics.IgnoreLayerCollision (LayerMask.NameToLayer ("Barrier"), LayerMask.NameToLayer ("RoadHall"), true);
 		Physics.IgnoreLayerCollision (LayerMask.NameToLayer ("Barrier"), LayerMask.NameToLayer ("Road"), true);
 		
-		// A timeout of -1 keeps the screen from dimming during play.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen from dimming during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
 	void Start () {
