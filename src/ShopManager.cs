@@ -298,10 +298,9 @@ public class ShopManager : MonoBehaviour {
             currentCoin = m_GameManager.GetPlayerTotalCoin();
         }
 
-        int Coin = 0;
         // Price is indexed by the current level, so the config must have a price for every level
         // below the cap.
-        Coin = m_GameManager.GamePropConfig[propID].Price[Level];
+        int Coin = m_GameManager.GamePropConfig[propID].Price[Level];
 
         //如果资金不足，操作无效
         if (currentCoin < Coin)
@@ -349,8 +348,8 @@ public class ShopManager : MonoBehaviour {
         }
         else {
             // At max level the last price is shown and the slider is full.
-            int price = m_GameManager.GamePropConfig[propID].Level - 1;
-            Coin = m_GameManager.GamePropConfig[propID].Price[price];
+            int lastLevelIndex = m_GameManager.GamePropConfig[propID].Level - 1;
+            Coin = m_GameManager.GamePropConfig[propID].Price[lastLevelIndex];
             SetPropStatus(propID, 1, Coin, Level);
         
         }
@@ -382,7 +381,7 @@ public class ShopManager : MonoBehaviour {
 
         MobileMmPayManager.Instance.ShowBuyNTwoO();
     }
-    //推进器
+    //引擎
     private void PropBuyAction3()
     {
         BuyNormalPropsAction(3);
@@ -422,14 +421,13 @@ public class ShopManager : MonoBehaviour {
         }
     }
 
-    private void SetPropObject(Transform parent, int id, string weapon,int level)
+    private void SetPropObject(Transform parent, int id, string part,int level)
     {
         // Old parts are removed first so parts from two levels are never shown at once.
         UninstallChildren(parent);
         
-        int ID = id;
         // Loads "Props/Car{id}_{part}_{level}", for example Car1_Gun_2.
-        GameObject Prop = Instantiate(Resources.Load("Props/Car" + ID + "_" + weapon + "_" + level)) as GameObject;
+        GameObject Prop = Instantiate(Resources.Load("Props/Car" + id + "_" + part + "_" + level)) as GameObject;
         // The Gun component is removed so the part on the display car is only a model.
         Gun propGun = Prop.GetComponent<Gun>();
         if (propGun) 
@@ -437,22 +435,18 @@ public class ShopManager : MonoBehaviour {
         Prop.transform.parent = parent;
         Prop.transform.localPosition = Vector3.zero;
         Prop.transform.localScale = Vector3.one;
-        Quaternion localRotation;
-        localRotation = new Quaternion();
         // Turned -90 degrees on x so the model lines up under its mount.
-        localRotation.eulerAngles = new Vector3(-90, 0, 0);
-        Prop.transform.localRotation = localRotation;
+        Prop.transform.localRotation = Quaternion.Euler(new Vector3(-90, 0, 0));
     }
 
     private void SetWheelRender(Renderer[] renders, int id, int level)
     {
-        int ID = id;
         // Wheel textures follow "Props/Car{id}_luntai{level}"; all of the car's wheels get the
         // same one.
-        Texture text = Resources.Load("Props/Car" + ID + "_luntai" + level) as Texture;
+        Texture texture = Resources.Load("Props/Car" + id + "_luntai" + level) as Texture;
         foreach (Renderer render in renders)
         {
-            render.material.mainTexture = text;
+            render.material.mainTexture = texture;
         }
     }
 
