@@ -72,17 +72,17 @@ public class GameAudioControler : MonoBehaviour {
 		if(check.isChecked == false)
 		{
 			isSoundOn = true;
-			foreach(AudioSource auido in AllAudioSources)
+			foreach(AudioSource source in AllAudioSources)
 			{
-				auido.Play();
+				source.Play();
 			}
 		}
 		else
 		{
 			isSoundOn = false;
-			foreach(AudioSource auido in AllAudioSources)
+			foreach(AudioSource source in AllAudioSources)
 			{
-				auido.Pause();
+				source.Pause();
 			}
 		}
 	}
